@@ -68,7 +68,7 @@ public class DraggableImage: MonoBehaviour {
             AreYouSureText.text = "Are you sure you want to pick up a " + newitemstring + "?";
             return;
         }
-        AreYouSureText.text = "Are you sure you want to swap your your current " + Inventory.boxes[0].boxType + " for a " + newitemstring + "? You will lose your current item.";
+        AreYouSureText.text = "Are you sure you want to swap your current " + Inventory.boxes[0].boxType + " for a " + newitemstring + "? You will lose your current item.";
     }
 
     /// <summary>

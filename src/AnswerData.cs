@@ -1,0 +1,6 @@
+[System.Serializable]
+public class AnswerData
+{
+    public string answerText;
+    public bool isCorrect;
+}

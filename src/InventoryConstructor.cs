@@ -1,0 +1,12 @@
+/// <summary>
+/// A held box, named by its type, such as "Red Box".
+/// </summary>
+public class InventoryConstructor
+{
+    public string boxType;
+
+    public InventoryConstructor(string boxType)
+    {
+        this.boxType = boxType;
+    }
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class RoundData
+{
+    public QuestionData[] questions;
+}
