@@ -1,6 +1,5 @@
 // A stand-in for the Unity engine, not the engine: the UI, event system and scene types the scripts use.
 using System;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
