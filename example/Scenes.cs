@@ -159,10 +159,10 @@ public static class Scenes
         Character.dialogue = Say(name, "Hello there!", "I am the colour professor.");
         Character.dialogue2 = Say(name, "I have a question for you.");
         Character.dialogue3 = Say(name, "Bring me the box of the right colour.");
-        Character.dialogue4 = Say(name, "Can you answer my question?");
+        Character.dialogue4 = Say(name, "Can you answer my question?", "Do you have the box?");
         Character.dialogue5 = Say(name, "That is not right. Try again!");
         Character.dialogue6 = Say(name, "That is right!");
-        Character.dialogue7 = Say(name, "I am done. Thank you!");
+        Character.dialogue7 = Say(name, "I am done.", "Thank you!");
         Character.dialogue8 = Say(name, "Come back when you know.");
         Character.clipName = Add<Text>("ClipName");
         Character.clipQues = Add<Text>("ClipQuestion");

@@ -15,7 +15,7 @@ public class InteractPromptManager : MonoBehaviour
     public void PromptToInteract()
     {
 
-        thisObject.SetActive(true);
+        gameObject.SetActive(true);
 
     }
 

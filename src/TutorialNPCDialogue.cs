@@ -273,11 +273,13 @@ public class TutorialNPCDialogue : MonoBehaviour
                 }
                 else
                     CanPlayerAnswer(canyouAnswerDialogue);
+                return;
             }
             else if (scriptThatCalled.npcStage == 5)
             {
                 ContinueTalking(IamDone);
                 scriptThatCalled.npcStage++;
+                return;
             }
             else if (scriptThatCalled.npcStage == 6)
             {

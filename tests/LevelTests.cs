@@ -197,8 +197,11 @@ public class LevelTests : World
     public void PromptToInteractShowsThePrompt()
     {
         InteractPromptManager prompt = null;
-        Scene(() => prompt = Scenes.Add<InteractPromptManager>("Press E"));
-        prompt.gameObject.SetActive(false);
+        Scene(() =>
+        {
+            prompt = Scenes.Add<InteractPromptManager>("Press E");
+            prompt.gameObject.SetActive(false);
+        });
         prompt.PromptToInteract();
         Assert.True(prompt.gameObject.activeSelf);
     }
@@ -245,6 +248,7 @@ public class LevelTests : World
         Talk();
         Assert.Equal("What colour is the sky on a clear day?", Said);
         Next();
+        Assert.Equal("Can you answer my question?", Said);
         Assert.True(Scenes.Chat.yesButton.activeSelf);
         Scenes.Chat.YesIAnswer();
         Run(50);
@@ -285,11 +289,13 @@ public class LevelTests : World
         Assert.Equal("Done!", Scenes.Character.clipName.text);
         Assert.Equal("Done", Scenes.Character.statusImage.sprite.name);
         Next();
-        Assert.Equal("I am done. Thank you!", Said);
+        Assert.Equal("I am done.", Said);
+        Next();
+        Assert.Equal("Thank you!", Said);
         Next();
         Assert.False(Scenes.Chat.inChat);
         Talk();
-        Assert.Equal("I am done. Thank you!", Said);
+        Assert.Equal("I am done.", Said);
     }
 
     [Fact]
