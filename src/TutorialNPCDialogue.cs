@@ -130,19 +130,19 @@ public class TutorialNPCDialogue : MonoBehaviour
         AnswerData answerDataD = questionData.answers[3];
         // The box colour is checked in the order Red, Green, Blue, Yellow, so if several are held
         // the first match decides the answer index 0 to 3.
-        if (Inventory.boxes.Any(Apple => Apple.boxType == "Red Box"))
+        if (Inventory.boxes.Any(box => box.boxType == "Red Box"))
         {
             gavebox(answerDataA.isCorrect, 0);
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Green Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Green Box"))
         {
             gavebox(answerDataA.isCorrect, 1);
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Blue Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Blue Box"))
         {
             gavebox(answerDataA.isCorrect, 2);
         }
-        else if (Inventory.boxes.Any(Apple => Apple.boxType == "Yellow Box"))
+        else if (Inventory.boxes.Any(box => box.boxType == "Yellow Box"))
         {
             gavebox(answerDataA.isCorrect, 3);
         }
