@@ -125,9 +125,6 @@ public class TutorialNPCDialogue : MonoBehaviour
         noButton.SetActive(false);
         QuestionData questionData = questionPool[questionIndex];
         AnswerData answerDataA = questionData.answers[0];
-        AnswerData answerDataB = questionData.answers[1];
-        AnswerData answerDataC = questionData.answers[2];
-        AnswerData answerDataD = questionData.answers[3];
         // The box colour is checked in the order Red, Green, Blue, Yellow, so if several are held
         // the first match decides the answer index 0 to 3.
         if (Inventory.boxes.Any(box => box.boxType == "Red Box"))
